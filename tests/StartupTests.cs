@@ -15,6 +15,8 @@ public class ScopedProbe : IScopedProbe { }
 public interface ITransientProbe : ITransientService { }
 public class TransientProbe : ITransientProbe { }
 public class DirectProbe : ITransientService { }
+public interface IMarkerFirstProbe : ISingletonService { }
+public class MarkerFirstProbe : ISingletonService, IMarkerFirstProbe { }
 
 public interface ISingletonAndScopedProbe : ISingletonService, IScopedService { }
 public class SingletonAndScopedProbe : ISingletonAndScopedProbe { }
@@ -48,6 +50,7 @@ public class StartupTests
         Assert.IsType<TransientProbe>(provider.GetService<ITransientProbe>());
         Assert.NotSame(provider.GetService<ITransientProbe>(), provider.GetService<ITransientProbe>());
         Assert.IsType<DirectProbe>(provider.GetService<ITransientService>());
+        Assert.IsType<MarkerFirstProbe>(provider.GetService<IMarkerFirstProbe>());
     }
 
     [Fact]

@@ -57,10 +57,11 @@ public static class Startup
 
     private static Type GetInjectableInterfaceType<T>(this Type serviceType) where T: IInjectableService
     {
-        // Any interface assignable to T qualifies, including T itself; none throws and aborts the
-        // whole scan.
+        // Any interface assignable to T qualifies, the class's own before T itself; none throws and
+        // aborts the whole scan.
         var type = serviceType
             .GetInterfaces()
+            .OrderBy(i => i == typeof(T))
             .FirstOrDefault(i => i.IsAssignableTo(typeof(T)));
         
         if (type is null)
