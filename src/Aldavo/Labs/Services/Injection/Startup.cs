@@ -23,7 +23,7 @@ public static class Startup
     private static IServiceCollection AddInjectableServices<T>(this IServiceCollection services, ServiceLifetime lifetime) where T: IInjectableService
     {
         var interfaceType = typeof(T);
-        var assemblies = AppDomain.CurrentDomain
+        var registrations = AppDomain.CurrentDomain
             .GetAssemblies()
             .SelectMany(a => a.GetTypes())
             .Where(t => interfaceType.IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
@@ -32,24 +32,24 @@ public static class Startup
             .ToArray();
         
         // An empty scan returns early, so no lifetime header is logged.
-        if (!assemblies.Any())
+        if (!registrations.Any())
         {
             return services;
         }
         
         Log.Debug($"[ ServicesInjection ] : Lifetime {lifetime}");
-        foreach (var type in assemblies.OrderBy(t => t.Implementation.Name))
+        foreach (var registration in registrations.OrderBy(t => t.Implementation.Name))
         {
             // The check covers the whole collection, so a registration added before this call or
             // in an earlier pass stays; for two classes sharing an interface, the one whose class
             // name sorts first wins.
-            if (services.Any(d => d.ServiceType == type.Service))
+            if (services.Any(d => d.ServiceType == registration.Service))
             {
                 continue;
             }
                 
-            Log.Debug($"  - Interface {type.Service.Name} will inject Service {type.Implementation.Name}");
-            services.Add(new ServiceDescriptor(type.Service, type.Implementation, lifetime));
+            Log.Debug($"  - Interface {registration.Service.Name} will inject Service {registration.Implementation.Name}");
+            services.Add(new ServiceDescriptor(registration.Service, registration.Implementation, lifetime));
         }
 
         return services;
